@@ -1,0 +1,47 @@
+using UnityEngine;
+
+[System.Serializable]
+public class LoadingDots : MonoBehaviour
+{
+    public UILabel label;
+    
+    public int numberOfDots;
+    
+    public virtual void Start()
+    {
+        numberOfDots = 0;
+        // Starts 0.3 s after Start and repeats every 0.3 s. The string name has to match the
+        // method name exactly.
+        InvokeRepeating("doDotChanges", .3f, .3f);
+    }
+
+    public virtual void OnEnable()
+    {
+        // The label is fetched again on each enable, so this component has to sit on the same
+        // object as the UILabel.
+        label = (UILabel)(gameObject.GetComponent(typeof(UILabel)));
+    }
+    
+    public virtual void doDotChanges()
+    {
+        numberOfDots++;
+        // The count goes 1, 2, 3, 0 and repeats, one full cycle every 1.2 s.
+        if (numberOfDots > 3)
+            numberOfDots = 0;
+        label.text = string.Empty;
+        for (int i = 0; i < numberOfDots; i++)
+            label.text = label.text+" . ";
+    }
+    
+    public virtual void Update()
+    {
+        UnityEngine.Debug.Log(numberOfDots+"Called");
+    }
+    
+    public virtual void OnDisable()
+    {
+        // Stops the repeat on disable. Start does not run again on re-enable, so the dots stay
+        // stopped after the object is enabled again.
+        CancelInvoke();
+    }
+}
