@@ -117,6 +117,12 @@ public class GameOver : MonoBehaviour {
 			Application.LoadLevel(Application.loadedLevel);
 	}
 	
+	void Missions(){
+		// MainMenu.Start reads the flag and opens the missions list.
+		Constants.moveToMissions = true;
+		MainMenu();
+	}
+	
 	void UpdateDistance(float dist){
         distanceCovered = dist;
         startDist = true;

@@ -1236,15 +1236,15 @@ public class MainMenu : MonoBehaviour
 
     public virtual void nextCarBtn()
     {
-        // Buttons stop at the ends instead of wrapping as swipes do.
+        // Buttons stop at the ends instead of wrapping, then refresh the lock as a swipe does.
         if (selectedCar == cars.Length - 1) return;
-        ++selectedCar;      
+        swipedLeft();
 	}
 
     public virtual void previousCarBtn()
     {
         if (selectedCar == 0) return;
-        --selectedCar;
+        swipedRight();
     }
 
 	public virtual void Main() {
