@@ -104,7 +104,7 @@ namespace UnityEngine
 			Input.EndFrame();
 			if (pendingOperation != null)
 			{
-				pendingOperation.progress = Math.Min(1f, pendingOperation.progress + 0.25f);
+				pendingOperation.progress = Math.Min(1f, pendingOperation.progress + 0.02f);
 				if (pendingOperation.isDone) pendingLevel = pendingOperation.level;
 			}
 			if (pendingLevel >= 0) LoadScene(pendingLevel);

@@ -42,7 +42,7 @@ namespace UnityEngine
 	public sealed class GameObject : Object
 	{
 		public string tag = "Untagged";
-		private bool activeSelf = true;
+		private bool isActive = true;
 		internal readonly List<Component> components = new List<Component>();
 
 		public Transform transform { get; private set; }
@@ -55,16 +55,17 @@ namespace UnityEngine
 		}
 
 		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
+		public bool activeSelf { get { return isActive; } }
 
 		public bool activeInHierarchy
 		{
-			get { return activeSelf && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+			get { return isActive && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
 
 		public void SetActive(bool value)
 		{
-			if (activeSelf == value) return;
-			activeSelf = value;
+			if (isActive == value) return;
+			isActive = value;
 			Engine.Refresh(this);
 		}
 
@@ -135,7 +136,7 @@ namespace UnityEngine
 
 		internal GameObject Clone(Transform parent)
 		{
-			GameObject copy = new GameObject(name) { tag = tag, activeSelf = activeSelf };
+			GameObject copy = new GameObject(name) { tag = tag, isActive = isActive };
 			copy.components.Clear();
 			foreach (Component c in components) copy.components.Add(c.CloneFor(copy));
 			copy.transform = copy.GetComponent<Transform>();
