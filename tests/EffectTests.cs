@@ -27,16 +27,16 @@ public class EffectTests
 		Assert.Contains("Paused", said);
 		Assert.InRange(Play.Obj("Cloud").transform.eulerAngles.y, 5f, 5.5f);
 		Transform camera = Play.Obj("Main Camera").transform;
-		Assert.Equal(new Vector3(0, 5, -12).ToString(), camera.position.ToString());
+		Assert.Equal(new Vector3(0, 5, -12), camera.position);
 		Assert.Equal("50.00", Play.Get<GUIText>("FPS").text);
 		Animator animator = Play.Get<Animator>("Mini_Cooper");
 		Assert.True(animator.bools["Left"]);
 		Assert.False(animator.bools["Right"] || animator.bools["Center"]);
 
-		Play.Run("velocity Mini_Cooper 3 0 0", "frames 1", "collide Mini_Cooper Traffic", "velocity Mini_Cooper 0 0 0", "frames 6");
-		Assert.NotEqual(new Vector3(0, 5, -12).ToString(), camera.position.ToString());
+		Play.Run("velocity Mini_Cooper 3 0 0", "frames 1", "collide Mini_Cooper Traffic", "velocity Mini_Cooper 0 0 0", "frames 8");
+		Assert.NotEqual(new Vector3(0, 5, -12), camera.position);
 		Play.Run("frames 20");
-		Assert.Equal(new Vector3(0, 5, -12).ToString(), camera.position.ToString());
+		Assert.Equal(new Vector3(0, 5, -12), camera.position);
 
 		for (int i = 1; i <= 4; i++) Play.Run("trigger Mini_Cooper WayPoint_" + i);
 		AnimateStar star = Play.Get<AnimateStar>("Star");
