@@ -37,7 +37,8 @@ public static class Program
 		string[] a = Regex.Matches(line, "\"([^\"]*)\"|(\\S+)").Cast<Match>().Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Value).ToArray();
 		if (a.Length == 0) return;
 		try { Command(a); }
-		catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException) { Console.WriteLine("Usage: " + Help); }
+		catch (IndexOutOfRangeException) { Console.WriteLine("Usage: " + Help); }
+		catch (Exception e) { Console.WriteLine("Not done: " + e.Message); }
 	}
 
 	static void Command(string[] a)

@@ -89,7 +89,7 @@ namespace UnityEngine
 			}
 			foreach (Rigidbody body in AllObjects().Where(go => go.activeInHierarchy).Select(go => go.GetComponent<Rigidbody>()).Where(r => r != null))
 				body.transform.position += body.velocity * Time.deltaTime;
-			foreach (MonoBehaviour b in LiveBehaviours()) if (b.live) Call(b, "Update", null, false);
+			foreach (MonoBehaviour b in LiveBehaviours()) if (b.live && b.started) Call(b, "Update", null, false);
 			foreach (Invocation inv in invokes.ToList())
 			{
 				if (inv.owner.destroyed || !inv.owner.gameObject.activeInHierarchy || Time.time < inv.time) continue;
