@@ -11,7 +11,7 @@ using UnityEngine;
 public static class Program
 {
 	public const string Help = "Commands: click BUTTON | send OBJECT METHOD [ARG] | frames N | key NAME | mouseup N | swipe DX DY | " +
-		"velocity OBJECT X Y Z | collide OBJECT TAG | stay OBJECT TAG | trigger OBJECT OTHER | show | inspect OBJECT | prefs | quit";
+		"slide OBJECT VALUE | velocity OBJECT X Y Z | collide OBJECT TAG | stay OBJECT TAG | trigger OBJECT OTHER | show | inspect OBJECT | prefs | quit";
 
 	public static void Main()
 	{
@@ -65,6 +65,10 @@ public static class Program
 				Engine.Frame();
 				Input.touches = new[] { new Touch { position = from + new Vector2(Number(a[1]), Number(a[2])), phase = TouchPhase.Ended } };
 				Engine.Frame();
+				break;
+			case "slide":
+				GameObject slider = Find(a[1]);
+				if (slider) slider.GetComponent<UISlider>().value = Number(a[2]);
 				break;
 			case "velocity":
 				GameObject body = Find(a[1]);

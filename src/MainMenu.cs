@@ -907,6 +907,7 @@ public class MainMenu : MonoBehaviour
 	{
 		gameSelector.SetActive(false);
 		TrackSelectorUI.SetActive(true);
+		GemsCountTrackLabel.text = PlayerPrefs.GetInt("GEMS", 0) + string.Empty;
 		
         if (selectedCar == 0) Constants.currentVehicleName = "Mini_Cooper";
         else
@@ -1003,9 +1004,9 @@ public class MainMenu : MonoBehaviour
 
     public  virtual void BackFromStore()
     {
-        // When the store was opened from the car picker, that picker stays up and the main menu is
-        // not restored.
-        if( !gameSelector.active )
+        // When the store was opened from the car or track picker, that picker stays up and the main
+        // menu is not restored.
+        if( !gameSelector.active && !TrackSelectorUI.active )
             mainMenu.SetActive(true);
         settingMenu.SetActive(false);
         helpMenu.SetActive(false);

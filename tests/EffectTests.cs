@@ -35,14 +35,18 @@ public class EffectTests
 
 		Play.Run("velocity Mini_Cooper 3 0 0", "frames 1", "collide Mini_Cooper Traffic", "velocity Mini_Cooper 0 0 0", "frames 8");
 		Assert.NotEqual(new Vector3(0, 5, -12), camera.position);
-		Play.Run("frames 20");
-		Assert.Equal(new Vector3(0, 5, -12), camera.position);
+		Play.Run("mouseup 1", "frames 20");
+		Assert.Equal(new Vector3(0, 5, -14), camera.position);
 
-		for (int i = 1; i <= 4; i++) Play.Run("trigger Mini_Cooper WayPoint_" + i);
+		for (int i = 1; i <= 3; i++) Play.Run("trigger Mini_Cooper WayPoint_" + i);
+		Play.Run("velocity Mini_Cooper 3 0 0", "frames 1", "collide Mini_Cooper Traffic", "velocity Mini_Cooper 0 0 0", "frames 8");
+		Assert.NotEqual(new Vector3(0, 5, -14), camera.position);
+		Play.Run("trigger Mini_Cooper WayPoint_4");
 		AnimateStar star = Play.Get<AnimateStar>("Star");
 		Play.Run("frames 20");
 		Assert.InRange(star.transform.localScale.x, 0.75f, 0.85f);
 		Play.Run("frames 40");
+		Assert.Equal(new Vector3(0, 5, -14), camera.position);
 		Assert.True(star.increaseX);
 		Assert.Equal(30, star.transform.eulerAngles.z, 1);
 	}

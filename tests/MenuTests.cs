@@ -149,9 +149,9 @@ public class MenuTests
 	[Fact]
 	public void TracksAreChosenOrBoughtWithGems()
 	{
-		Play.Start(("GEMS", 300));
+		Play.Start(("GEMS", 450));
 		MainMenu menu = Play.Menu;
-		Play.Run("click Play", "click carSelectorNext");
+		Play.Run("click Play", "click nextCarBtn", "click carUnlock", "click carSelectorNext");
 		Assert.Equal("300", menu.GemsCountTrackLabel.text);
 		Assert.Contains("No visible button: DecayedHillSelected", Play.Run("click DecayedHillSelected"));
 		Assert.Contains("Toast: The Decayed Mountains unlocked", Play.Run("click PurchaseDecayedHill"));
@@ -162,6 +162,9 @@ public class MenuTests
 		Play.Run("click PurchaseWhiteHills");
 		Assert.True(menu.storeMenu.active);
 		Assert.Equal(0, PlayerPrefs.GetInt(menu.KEY_WHITE_HILL));
+		Play.Run("click BackFromStore");
+		Assert.False(menu.storeMenu.active || menu.mainMenu.active);
+		Assert.True(menu.TrackSelectorUI.active);
 		Play.Run("click DecayedHillSelected");
 		Assert.Equal("DECAYED", Constants.CurrentTrackName);
 		Assert.True(menu.acheivemntSelector.active);
