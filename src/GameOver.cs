@@ -44,12 +44,13 @@ public class GameOver : MonoBehaviour {
 			TotalScoreValue = 0;
 			
 		
-		// This volume is read but not applied in the code here.
+		// The saved sound volume is applied to the count-up sound.
 		if(PlayerPrefs.HasKey("SOUND"))
 			volume = PlayerPrefs.GetFloat("SOUND");
 		else
 			volume = 0.5f;
 		
+		audio.volume = volume;
 		audio.Play ();
 	}
 	

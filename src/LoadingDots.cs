@@ -10,9 +10,6 @@ public class LoadingDots : MonoBehaviour
     public virtual void Start()
     {
         numberOfDots = 0;
-        // Starts 0.3 s after Start and repeats every 0.3 s. The string name has to match the
-        // method name exactly.
-        InvokeRepeating("doDotChanges", .3f, .3f);
     }
 
     public virtual void OnEnable()
@@ -20,6 +17,9 @@ public class LoadingDots : MonoBehaviour
         // The label is fetched again on each enable, so this component has to sit on the same
         // object as the UILabel.
         label = (UILabel)(gameObject.GetComponent(typeof(UILabel)));
+        // Starts 0.3 s after each enable and repeats every 0.3 s. The string name has to match
+        // the method name exactly.
+        InvokeRepeating("doDotChanges", .3f, .3f);
     }
     
     public virtual void doDotChanges()
@@ -40,8 +40,7 @@ public class LoadingDots : MonoBehaviour
     
     public virtual void OnDisable()
     {
-        // Stops the repeat on disable. Start does not run again on re-enable, so the dots stay
-        // stopped after the object is enabled again.
+        // Stops the repeat on disable; OnEnable starts it again.
         CancelInvoke();
     }
 }

@@ -142,7 +142,7 @@ public class MainMenu : MonoBehaviour
         else
         {
             Constants.acheivementsCompleted = 0;
-            PlayerPrefs.GetInt("AcheivementsCompleted", 0);
+            PlayerPrefs.SetInt("AcheivementsCompleted", 0);
         }
 
         // The current achievement is the one after the last completed. Three completed gives
@@ -273,14 +273,14 @@ public class MainMenu : MonoBehaviour
         if (Constants.currentAcheivementNumber > 22)
         {
             LevelSelectorScrollView.GetComponent<UIPanel>().clipOffset = new Vector2 (0, -3075);
-            LevelSelectorScrollView.transform.localPosition = new Vector3(LevelSelectorScrollView.transform.position.x, 3075, LevelSelectorScrollView.transform.position.z);
+            LevelSelectorScrollView.transform.localPosition = new Vector3(LevelSelectorScrollView.transform.localPosition.x, 3075, LevelSelectorScrollView.transform.localPosition.z);
         }
         else
         {
             // clipOffset and localPosition move by equal and opposite amounts, so the clip window
             // stays over the same screen area while the content shifts.
             LevelSelectorScrollView.GetComponent<UIPanel>().clipOffset = new Vector2(0, -(Constants.currentAcheivementNumber - 1) * 130);
-            LevelSelectorScrollView.transform.localPosition = new Vector3(LevelSelectorScrollView.transform.position.x, (Constants.currentAcheivementNumber - 1) * 130, LevelSelectorScrollView.transform.position.z);
+            LevelSelectorScrollView.transform.localPosition = new Vector3(LevelSelectorScrollView.transform.localPosition.x, (Constants.currentAcheivementNumber - 1) * 130, LevelSelectorScrollView.transform.localPosition.z);
         }
     }
 

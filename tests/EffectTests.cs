@@ -14,7 +14,10 @@ public class EffectTests
 		Assert.Equal(200, title.localPosition.y);
 		Play.Run("click RescueOnClick", "frames 20");
 		Assert.Equal(" . ", Play.Text("Dots"));
-		Play.Run("frames 15");
+		GameObject loading = Play.Obj("Anchor-Loading");
+		loading.SetActive(false);
+		loading.SetActive(true);
+		Play.Run("frames 16");
 		Assert.Equal(" .  . ", Play.Text("Dots"));
 	}
 

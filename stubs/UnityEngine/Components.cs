@@ -12,8 +12,9 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
+		public float volume = 1;
 
-		public void Play() { Debug.Log("Sound: " + clip + " plays"); }
+		public void Play() { Debug.Log("Sound: " + clip + " plays, volume " + volume); }
 		public void Stop() { Debug.Log("Sound: " + clip + " stops"); }
 
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume)
