@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -117,7 +116,7 @@ public class LevelLogicV2 : MonoBehaviour
             completeText.text = "You have earned ";
             // This indexes with the zero-based number, so Constants.Achievements[0] is the name of
             // challenge 1.
-            completeText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(completeText.text, " '"), Constants.Achievements[currentAcheivementNumber]), "'");
+            completeText.text = completeText.text + " '" + Constants.Achievements[currentAcheivementNumber] + "'";
             // Both menus reuse the sprite currently shown on the HUD badge.
             WonBadge.spriteName = hud.badgeSprite.spriteName;
             completedMenu.SetActive(true);
