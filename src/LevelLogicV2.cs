@@ -287,15 +287,15 @@ public class LevelLogicV2 : MonoBehaviour
 
         // Each row must have direct children named exactly "Sprite" and "Label". FindChild returns
         // null otherwise, and the GetComponent calls below would then throw.
-        Transform ggo0Sprite = LostConditions[0].transform.FindChild("Sprite");
-        Transform ggo0Label = LostConditions[0].transform.FindChild("Label");
+        Transform spriteTrans = LostConditions[0].transform.FindChild("Sprite");
+        Transform labelTrans = LostConditions[0].transform.FindChild("Label");
 
-        UISprite ggo0SpriteObj = (UISprite)ggo0Sprite.GetComponent(typeof(UISprite));
-        UILabel ggo0LabelObj = (UILabel)ggo0Label.GetComponent(typeof(UILabel));
+        UISprite spriteObj = (UISprite)spriteTrans.GetComponent(typeof(UISprite));
+        UILabel labelObj = (UILabel)labelTrans.GetComponent(typeof(UILabel));
 
-        if (Condi1) ggo0SpriteObj.spriteName = TickSpriteName;
-		else ggo0SpriteObj.spriteName = CrossSpriteName;
-        ggo0LabelObj.text = Msg;
+        if (Condi1) spriteObj.spriteName = TickSpriteName;
+		else spriteObj.spriteName = CrossSpriteName;
+        labelObj.text = Msg;
     }
 
     /// <summary>
@@ -310,22 +310,22 @@ public class LevelLogicV2 : MonoBehaviour
         for (int x = 0; x < 2; x++)
         {
             LostConditions[x].SetActive(true);
-            Transform ggoSprite = LostConditions[x].transform.FindChild("Sprite");
-            Transform ggoLabel = LostConditions[x].transform.FindChild("Label");
+            Transform spriteTrans = LostConditions[x].transform.FindChild("Sprite");
+            Transform labelTrans = LostConditions[x].transform.FindChild("Label");
 
-            UISprite ggoSpriteObj = (UISprite)ggoSprite.GetComponent(typeof(UISprite));
-            UILabel ggoLabelObj = (UILabel)ggoLabel.GetComponent(typeof(UILabel));
+            UISprite spriteObj = (UISprite)spriteTrans.GetComponent(typeof(UISprite));
+            UILabel labelObj = (UILabel)labelTrans.GetComponent(typeof(UILabel));
             if (x == 0)
             {
-                if (Condi1) ggoSpriteObj.spriteName = TickSpriteName;
-                else ggoSpriteObj.spriteName = CrossSpriteName;
-                ggoLabelObj.text = Msg1;
+                if (Condi1) spriteObj.spriteName = TickSpriteName;
+                else spriteObj.spriteName = CrossSpriteName;
+                labelObj.text = Msg1;
             }
             else if (x == 1)
             {
-                if (Condi2) ggoSpriteObj.spriteName = TickSpriteName;
-                else ggoSpriteObj.spriteName = CrossSpriteName;
-                ggoLabelObj.text = Msg2;
+                if (Condi2) spriteObj.spriteName = TickSpriteName;
+                else spriteObj.spriteName = CrossSpriteName;
+                labelObj.text = Msg2;
             }
         }
     }
@@ -341,29 +341,29 @@ public class LevelLogicV2 : MonoBehaviour
         for (int x = 0; x < 3; x++)
         {
             LostConditions[x].SetActive(true);
-            Transform ggoSprite = LostConditions[x].transform.FindChild("Sprite");
-            Transform ggoLabel = LostConditions[x].transform.FindChild("Label");
+            Transform spriteTrans = LostConditions[x].transform.FindChild("Sprite");
+            Transform labelTrans = LostConditions[x].transform.FindChild("Label");
 
-            UISprite ggoSpriteObj = (UISprite)ggoSprite.GetComponent(typeof(UISprite));
-            UILabel ggoLabelObj = (UILabel)ggoLabel.GetComponent(typeof(UILabel));
+            UISprite spriteObj = (UISprite)spriteTrans.GetComponent(typeof(UISprite));
+            UILabel labelObj = (UILabel)labelTrans.GetComponent(typeof(UILabel));
 
             if (x == 0)
             {
-                if (Condi1) ggoSpriteObj.spriteName = TickSpriteName;
-                else ggoSpriteObj.spriteName = CrossSpriteName;
-                ggoLabelObj.text = Msg1;
+                if (Condi1) spriteObj.spriteName = TickSpriteName;
+                else spriteObj.spriteName = CrossSpriteName;
+                labelObj.text = Msg1;
             }
             else if (x == 1)
             {
-                if (Condi2) ggoSpriteObj.spriteName = TickSpriteName;
-                else ggoSpriteObj.spriteName = CrossSpriteName;
-                ggoLabelObj.text = Msg2;
+                if (Condi2) spriteObj.spriteName = TickSpriteName;
+                else spriteObj.spriteName = CrossSpriteName;
+                labelObj.text = Msg2;
             }
             else if (x == 2)
             {
-                if (Condi3) ggoSpriteObj.spriteName = TickSpriteName;
-                else ggoSpriteObj.spriteName = CrossSpriteName;
-                ggoLabelObj.text = Msg3;
+                if (Condi3) spriteObj.spriteName = TickSpriteName;
+                else spriteObj.spriteName = CrossSpriteName;
+                labelObj.text = Msg3;
             }
         }
     }
@@ -379,34 +379,34 @@ public class LevelLogicV2 : MonoBehaviour
         for (int x = 0; x < 4; x++)
         {
             LostConditions[x].SetActive(true);
-            Transform ggoSprite = LostConditions[x].transform.FindChild("Sprite");
-            Transform ggoLabel = LostConditions[x].transform.FindChild("Label");
+            Transform spriteTrans = LostConditions[x].transform.FindChild("Sprite");
+            Transform labelTrans = LostConditions[x].transform.FindChild("Label");
 
-            UISprite ggoSpriteObj = (UISprite)ggoSprite.GetComponent(typeof(UISprite));
-            UILabel ggoLabelObj = (UILabel)ggoLabel.GetComponent(typeof(UILabel));
+            UISprite spriteObj = (UISprite)spriteTrans.GetComponent(typeof(UISprite));
+            UILabel labelObj = (UILabel)labelTrans.GetComponent(typeof(UILabel));
             if (x == 0)
             {
-                if (Condi1) ggoSpriteObj.spriteName = TickSpriteName;
-                else ggoSpriteObj.spriteName = CrossSpriteName;
-                ggoLabelObj.text = Msg1;
+                if (Condi1) spriteObj.spriteName = TickSpriteName;
+                else spriteObj.spriteName = CrossSpriteName;
+                labelObj.text = Msg1;
             }
             else if (x == 1)
             {
-                if (Condi2) ggoSpriteObj.spriteName = TickSpriteName;
-                else ggoSpriteObj.spriteName = CrossSpriteName;
-                ggoLabelObj.text = Msg2;
+                if (Condi2) spriteObj.spriteName = TickSpriteName;
+                else spriteObj.spriteName = CrossSpriteName;
+                labelObj.text = Msg2;
             }
             else if (x == 2)
             {
-                if (Condi3) ggoSpriteObj.spriteName = TickSpriteName;
-                else ggoSpriteObj.spriteName = CrossSpriteName;
-                ggoLabelObj.text = Msg3;
+                if (Condi3) spriteObj.spriteName = TickSpriteName;
+                else spriteObj.spriteName = CrossSpriteName;
+                labelObj.text = Msg3;
             }
             else if (x == 3)
             {
-                if (Condi4) ggoSpriteObj.spriteName = TickSpriteName;
-                else ggoSpriteObj.spriteName = CrossSpriteName;
-                ggoLabelObj.text = Msg4;
+                if (Condi4) spriteObj.spriteName = TickSpriteName;
+                else spriteObj.spriteName = CrossSpriteName;
+                labelObj.text = Msg4;
             }
         }
     }
