@@ -24,14 +24,8 @@ public class LevelLogic : MonoBehaviour
 	public UISprite LostBadge;
 	public GameObject EmptyMsg;
 	public GameObject[] LostConditions;
-	public string TickSpriteName;
-	public string CrossSpriteName;
-	
-	public LevelLogic()
-	{
-		TickSpriteName = "tick-box";
-		CrossSpriteName = "cross-box";
-	}
+	public string TickSpriteName = "tick-box";
+	public string CrossSpriteName = "cross-box";
 	
 	public void Start()
 	{
@@ -44,10 +38,9 @@ public class LevelLogic : MonoBehaviour
 		// Constants.Achievements and the track tiers. Example: achievement 6 gives index 5, the
 		// second tier.
 		currentAcheivementNumber = Constants.currentAcheivementNumber - 1;
-		float yvalue = 0;
 		// Default ground height for an index outside 0-25; in that case the end point and
 		// maxWayPoint keep their scene values.
-		yvalue = groundYAddition[0];
+		float yvalue = groundYAddition[0];
 		// Index ranges pick a track tier: 0-4 uses the base track, 5-12 enables one extra track,
 		// 13-25 enables two. groundYAddition and wayPointAdditions need at least three entries,
 		// one per tier.
@@ -74,7 +67,7 @@ public class LevelLogic : MonoBehaviour
 		}
 		// Runs after the tier choice so the ground's height matches the end point of the chosen
 		// tier; x and z keep their scene values.
-		ground.transform.position = ground.transform.position = new Vector3(ground.transform.position.x, yvalue, ground.transform.position.z);
+		ground.transform.position = new Vector3(ground.transform.position.x, yvalue, ground.transform.position.z);
 	}
 	
 	public void checkIfCompleted()
@@ -602,9 +595,5 @@ public class LevelLogic : MonoBehaviour
 				labelObj.text = Msg4;
 			}
 		}
-	}
-	
-	public virtual void Main()
-	{
 	}
 }

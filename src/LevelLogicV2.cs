@@ -410,8 +410,4 @@ public class LevelLogicV2 : MonoBehaviour
             }
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

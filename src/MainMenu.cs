@@ -1247,7 +1247,4 @@ public class MainMenu : MonoBehaviour
         if (selectedCar == 0) return;
         swipedRight();
     }
-
-	public virtual void Main() {
-	}
 }
