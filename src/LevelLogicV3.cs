@@ -63,10 +63,8 @@ public class LevelLogicV3 : MonoBehaviour
     {
         // Both components are taken from the object named by Constants.currentVehicleName, so this
         // script must start after that vehicle exists in the scene under that exact name.
-        gameLogic = (GameLogics)(UnityEngine.GameObject.Find(Constants.currentVehicleName).GetComponent(typeof(GameLogics)))
-                    ;
-        collisionInfo = (CarCollisionTester)(UnityEngine.GameObject.Find(Constants.currentVehicleName).GetComponent(typeof(CarCollisionTester)))
-                        ;
+        gameLogic = (GameLogics)GameObject.Find(Constants.currentVehicleName).GetComponent(typeof(GameLogics));
+        collisionInfo = (CarCollisionTester)GameObject.Find(Constants.currentVehicleName).GetComponent(typeof(CarCollisionTester));
         acheivementCompleted = true;
         // Constants.currentAcheivementNumber is 1-based; the local copy is 0-based and is used
         // both to pick the section layout and to index Constants.Achievements.
@@ -163,9 +161,9 @@ public class LevelLogicV3 : MonoBehaviour
             completedMenu.SetActive(true);
             // Progress is stored as the highest 1-based challenge completed, and it only ever goes
             // up, so replaying an earlier challenge does not lower it.
-            int acheivementsCompleted = UnityEngine.PlayerPrefs.GetInt("AcheivementsCompleted");
+            int acheivementsCompleted = PlayerPrefs.GetInt("AcheivementsCompleted");
             if (acheivementsCompleted < Constants.currentAcheivementNumber)
-                UnityEngine.PlayerPrefs.SetInt("AcheivementsCompleted", Constants.currentAcheivementNumber);
+                PlayerPrefs.SetInt("AcheivementsCompleted", Constants.currentAcheivementNumber);
         }
         else
         {
@@ -179,7 +177,7 @@ public class LevelLogicV3 : MonoBehaviour
     /// always pass. Every failing branch shows one row per condition, ticking the ones that were
     /// met.
     /// </summary>
-    public virtual System.Boolean checkAcheivement()
+    public virtual bool checkAcheivement()
     {
         if (Constants.currentAcheivementNumber == 1)
             return true;
@@ -400,8 +398,8 @@ public class LevelLogicV3 : MonoBehaviour
         LostConditions[0].SetActive(true);
         // The row prefab needs direct children named exactly "Sprite" and "Label" that carry a
         // UISprite and a UILabel.
-        UnityEngine.Transform sprite = LostConditions[0].transform.FindChild("Sprite");
-        UnityEngine.Transform label = LostConditions[0].transform.FindChild("Label");
+        Transform sprite = LostConditions[0].transform.FindChild("Sprite");
+        Transform label = LostConditions[0].transform.FindChild("Label");
         var spriteUI = (UISprite)(sprite.GetComponent(typeof(UISprite)));
         var labelUI = (UILabel)(label.GetComponent(typeof(UILabel)));
         if (Condi1)
@@ -421,8 +419,8 @@ public class LevelLogicV3 : MonoBehaviour
         for (int i = 0; i < 2; i++)
         {
             LostConditions[i].SetActive(true);
-            UnityEngine.Transform sprite = LostConditions[i].transform.FindChild("Sprite");
-            UnityEngine.Transform label = LostConditions[i].transform.FindChild("Label");
+            Transform sprite = LostConditions[i].transform.FindChild("Sprite");
+            Transform label = LostConditions[i].transform.FindChild("Label");
             var spriteUI = (UISprite)(sprite.GetComponent(typeof(UISprite)));
             var labelUI = (UILabel)(label.GetComponent(typeof(UILabel)));
             if (i == 0)
@@ -456,8 +454,8 @@ public class LevelLogicV3 : MonoBehaviour
         for (int i = 0; i < 3; i++)
         {
             LostConditions[i].SetActive(true);
-            UnityEngine.Transform sprite = LostConditions[i].transform.FindChild("Sprite");
-            UnityEngine.Transform label = LostConditions[i].transform.FindChild("Label");
+            Transform sprite = LostConditions[i].transform.FindChild("Sprite");
+            Transform label = LostConditions[i].transform.FindChild("Label");
             var spriteUI = (UISprite)(sprite.GetComponent(typeof(UISprite)));
             var labelUI = (UILabel)(label.GetComponent(typeof(UILabel)));
             if (i == 0)
@@ -502,8 +500,8 @@ public class LevelLogicV3 : MonoBehaviour
         for (int i = 0; i < 4; i++)
         {
             LostConditions[i].SetActive(true);
-            UnityEngine.Transform sprite = LostConditions[i].transform.FindChild("Sprite");
-            UnityEngine.Transform label = LostConditions[i].transform.FindChild("Label");
+            Transform sprite = LostConditions[i].transform.FindChild("Sprite");
+            Transform label = LostConditions[i].transform.FindChild("Label");
             var spriteUI = (UISprite)(sprite.GetComponent(typeof(UISprite)));
             var labelUI = (UILabel)(label.GetComponent(typeof(UILabel)));
             if (i == 0)

@@ -35,7 +35,7 @@ public class LoadingDots : MonoBehaviour
     
     public virtual void Update()
     {
-        UnityEngine.Debug.Log(numberOfDots+"Called");
+        Debug.Log(numberOfDots+"Called");
     }
     
     public virtual void OnDisable()
