@@ -800,15 +800,15 @@ public class MainMenu : MonoBehaviour
 
     public virtual void carUnlock()
     {
-        int temp = PlayerPrefs.GetInt("GEMS");
+        int gems = PlayerPrefs.GetInt("GEMS");
 
         // Buying is allowed when gems equal the price. On success the gem balance is saved before
         // the unlock key. When gems are short, the store opens instead.
-        if (temp >= prices[selectedCar])
+        if (gems >= prices[selectedCar])
         {
             carsUnlocked[selectedCar] = true;
-            temp -= prices[selectedCar];
-            PlayerPrefs.SetInt("GEMS", temp);
+            gems -= prices[selectedCar];
+            PlayerPrefs.SetInt("GEMS", gems);
 
             // Index 0 has no key here, so its unlocked state lives only in carsUnlocked. The toast
             // text is a display name, not the vehicle name used elsewhere.
@@ -1192,17 +1192,17 @@ public class MainMenu : MonoBehaviour
 	{
         // The price is deducted only when gems are at least the price. For example, 400 gems and a
         // price of 250 leaves 150. Otherwise nothing is spent and the store opens.
-        int temp = PlayerPrefs.GetInt("GEMS");
+        int gems = PlayerPrefs.GetInt("GEMS");
 
-        if (temp >= Constants.DecayedHillPrice)
+        if (gems >= Constants.DecayedHillPrice)
         {
-            temp -= Constants.DecayedHillPrice;
-            PlayerPrefs.SetInt("GEMS", temp);
+            gems -= Constants.DecayedHillPrice;
+            PlayerPrefs.SetInt("GEMS", gems);
             // Writing 1 here is what Start checks for on the next launch.
             PlayerPrefs.SetInt(KEY_DECAYED_Hill, 1);
 			DecayedHillLocked.SetActive(false);
 			DecayedHillUnlocked.SetActive(true);
-			GemsCountTrackLabel.text = temp + string.Empty;
+			GemsCountTrackLabel.text = gems + string.Empty;
             InAppManager.SendMessage("ShowToast", "The Decayed Mountains unlocked");
         }
         else storeMenu.SetActive(true);
@@ -1210,16 +1210,16 @@ public class MainMenu : MonoBehaviour
 	
 	public virtual void PurchaseWhiteHills()
 	{
-        int temp = PlayerPrefs.GetInt("GEMS");
+        int gems = PlayerPrefs.GetInt("GEMS");
 
-        if (temp >= Constants.WhiteHillPrice)
+        if (gems >= Constants.WhiteHillPrice)
         {
-            temp -= Constants.WhiteHillPrice;
-            PlayerPrefs.SetInt("GEMS", temp);
+            gems -= Constants.WhiteHillPrice;
+            PlayerPrefs.SetInt("GEMS", gems);
             PlayerPrefs.SetInt(KEY_WHITE_HILL, 1);
 			WhiteHillLocked.SetActive(false);
 			WhiteHillUnlocked.SetActive(true);
-			GemsCountTrackLabel.text = temp + string.Empty;
+			GemsCountTrackLabel.text = gems + string.Empty;
             InAppManager.SendMessage("ShowToast", "The White Hills unlocked");
         }
         else storeMenu.SetActive(true);

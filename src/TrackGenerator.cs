@@ -20,14 +20,14 @@ public class TrackGenerator : MonoBehaviour {
 	public void UpdateTracks (int wayPointNumber) {
 		int addTrackIndex = findAddTrackIndex(wayPointNumber);		
 		if(addTrackIndex >= 0) {
-			GameObject temp = (GameObject)Instantiate(
+			GameObject patch = (GameObject)Instantiate(
 				trackPatches[addTrackIndex],
 				trackPatches[addTrackIndex].transform.position,
 				Quaternion.identity
 			);
 			// Strips Unity's "(Clone)" suffix so the patch can later be found and destroyed by its
 			// plain name.
-			temp.name = temp.name.Split("("[0])[0];
+			patch.name = patch.name.Split("("[0])[0];
 		}else {
 			int removeTrackIndex = findRemoveTrackIndex(wayPointNumber);
 			if(removeTrackIndex >= 0) {
